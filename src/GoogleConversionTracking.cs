@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 
 using MonoTouch.Foundation;
 using MonoTouch.ObjCRuntime;
-using MonoTouch.UIKit;
 
 namespace ApiDefinition
 {
