@@ -4,9 +4,9 @@
 
 static char line[1024];
 
-void objc_msgSend (const char *cls, const char *sel, const char *id, const char *label, const char *value, int isRepeatable, int idfaOnly)
+void objc_msgSend (const char *cls, const char *sel, const char *conversionId, const char *label, const char *value, int isRepeatable, int idfaOnly)
 {
-	snprintf (line, sizeof line, "%s %s %s %s %s %d %d", cls, sel, id, label, value, isRepeatable, idfaOnly);
+	snprintf (line, sizeof line, "%s %s %s %s %s %d %d", cls, sel, conversionId, label, value, isRepeatable, idfaOnly);
 	puts (line);
 	fflush (stdout);
 }
